@@ -1,0 +1,39 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows only the panel for the current mode. SUDDEN_DEATH uses the tournament panel. For any other
+/// mode, every panel keeps its state from the scene.
+/// </summary>
+public class ModeSelection : MonoBehaviour {
+
+	public GameObject quickMode;
+	public GameObject tournamentMode;
+	public GameObject worldCupMode;
+
+	// Use this for initialization
+	void Start () {
+
+		if (GameConstants.mode == GameConstants.GameMode.QUICK_MATCH) {
+			tournamentMode.SetActive (false);
+			quickMode.SetActive (true);
+			worldCupMode.SetActive (false);
+		}
+		else if(GameConstants.mode == GameConstants.GameMode.SUDDEN_DEATH){
+			tournamentMode.SetActive (true);
+			quickMode.SetActive (false);
+			worldCupMode.SetActive (false);
+		}
+		else if(GameConstants.mode==GameConstants.GameMode.WORLDCUP)
+		{
+			worldCupMode.SetActive (true);
+			quickMode.SetActive (false);
+			tournamentMode.SetActive (false);
+		}
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
