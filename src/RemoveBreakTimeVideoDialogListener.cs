@@ -34,6 +34,7 @@ public class RemoveBreakTimeVideoDialogListener : MonoBehaviour
 
     public void confirmPurchaseButtonClicked()
     {
+        Billing.BuyItem(GameConstants.INAPPKEY_REMOVEADS, InappPurchaseSuccessfull);
     }
 
 	public void InappPurchaseSuccessfull(string itemKey)
