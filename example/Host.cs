@@ -74,7 +74,8 @@ public static class Host
         string[] path = target.Split('/');
         string[] member = path[path.Length - 1].Split('.');
         Type type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes()).First(t => t.Name == member[0]);
-        object owner = path.Length == 1 ? null : GameObject.Find(path[0]).GetType().GetMethod("GetComponent").MakeGenericMethod(type).Invoke(GameObject.Find(path[0]), null);
+        GameObject holder = path.Length == 1 ? null : GameObject.Find(path[0]);
+        object owner = holder == null ? null : typeof(GameObject).GetMethod("GetComponent").MakeGenericMethod(type).Invoke(holder, null);
         FieldInfo field = type.GetField(member[1]);
         field.SetValue(owner, field.FieldType.IsEnum ? Enum.Parse(field.FieldType, value) : Convert.ChangeType(value, field.FieldType, CultureInfo.InvariantCulture));
     }
