@@ -31,10 +31,12 @@ public class DailyRewardsScript : MonoBehaviour {
 
 	public void dayCheck()
     {
-        // When nothing is stored, the current time becomes the play date, so the first run shows a
-        // countdown and no reward. NextDate defaults to one day after PlayDate. Nothing writes
-        // NextDate here, so its value always comes from that default.
+        // When nothing is stored, the current time becomes the play date and is stored, so the first
+        // run shows a countdown and no reward, and a relaunch keeps counting from it. NextDate
+        // defaults to one day after PlayDate. Nothing writes NextDate here, so its value always
+        // comes from that default.
         stringDate = PlayerPrefs.GetString("PlayDate", DateTime.Now.ToString());
+        PlayerPrefs.SetString("PlayDate", stringDate);
         // Dates are stored as local culture strings. DateTime.Parse must read them back under the
         // same culture.
         stringNextDate = PlayerPrefs.GetString("NextDate", DateTime.Parse(stringDate).AddDays(1).ToString());

@@ -33,8 +33,9 @@ public class PauseMenuListener : MonoBehaviour {
     }
 
     public void EndMatchButtonClicked(){
-        // Subscribes to a static event. OnDestroy unsubscribes, so a destroyed menu never gets the
-        // confirm callback.
+        // Subscribes to a static event, once however often the dialog is opened. OnDestroy
+        // unsubscribes, so a destroyed menu never gets the confirm callback.
+        AlertDialogManager.AlertDialogConfirmButtonClicked -= AlertDialogConfirmButtonClicked;
         AlertDialogManager.AlertDialogConfirmButtonClicked += AlertDialogConfirmButtonClicked;
         AlertDialogManager.descriptionText="quitting match will result in loss of match?";
         AlertDialogManager.enableCloseButton=true;

@@ -186,7 +186,7 @@ public class TutorialManagerNew : MonoBehaviour
         arrowLeft.SetActive(true);
         TutorialOnForSwipeRightMovement = false;
         TutorialOnForSwipeLeftMovement = true;
-        StartCoroutine("TickImageCompletion", 0);
+        StartCoroutine("TickImageCompletion");
     }
 
     public void MoveBackward()
@@ -195,7 +195,7 @@ public class TutorialManagerNew : MonoBehaviour
         arrowDown.SetActive(true);
         TutorialOnForSwipeLeftMovement = false;
         TutorialOnForSwipeDownDodge = true;
-        StartCoroutine("TickImageCompletion", 0);
+        StartCoroutine("TickImageCompletion");
     }
 
     public void DogdeRight()
@@ -204,7 +204,7 @@ public class TutorialManagerNew : MonoBehaviour
         arrowUp.SetActive(true);
         TutorialOnForSwipeDownDodge = false;
         TutorialOnForSwipeUpDodge = true;
-        StartCoroutine("TickImageCompletion", 0);
+        StartCoroutine("TickImageCompletion");
     }
 
     public void Dogdeleft()
@@ -218,7 +218,7 @@ public class TutorialManagerNew : MonoBehaviour
         // The touch zone children at indexes 0 to 4 line up with the punch steps in order. Each
         // step shows only the zone for the next swipe.
         TouchZoneRightParent.transform.GetChild(0).gameObject.SetActive(true);
-        StartCoroutine("TickImageCompletion", 0);
+        StartCoroutine("TickImageCompletion");
     }
 
     public void Punch()
@@ -229,7 +229,7 @@ public class TutorialManagerNew : MonoBehaviour
         punchArrow3.SetActive(true);
         TouchZoneRightParent.transform.GetChild(0).gameObject.SetActive(false);
         TouchZoneRightParent.transform.GetChild(1).gameObject.SetActive(true);
-        StartCoroutine("TickImageCompletion", 0);
+        StartCoroutine("TickImageCompletion");
     }
 
     public void Punch2()
@@ -240,7 +240,7 @@ public class TutorialManagerNew : MonoBehaviour
         punchArrow4.SetActive(true);
         TouchZoneRightParent.transform.GetChild(1).gameObject.SetActive(false);
         TouchZoneRightParent.transform.GetChild(2).gameObject.SetActive(true);
-        StartCoroutine("TickImageCompletion", 0);
+        StartCoroutine("TickImageCompletion");
     }
 
     public void Punch3()
@@ -254,7 +254,7 @@ public class TutorialManagerNew : MonoBehaviour
         // starts.
         BlockEnable = true;
         TouchZoneRightParent.transform.GetChild(2).gameObject.SetActive(false);
-        StartCoroutine("TickImageCompletion", 0);
+        StartCoroutine("TickImageCompletion");
         StartCoroutine("OpponentStart2");
     }
 
@@ -276,7 +276,7 @@ public class TutorialManagerNew : MonoBehaviour
         // passive opponent.
         StartCoroutine("OpponentEnd");
         TouchZoneRightParent.transform.GetChild(3).gameObject.SetActive(true);
-        StartCoroutine("TickImageCompletion", 0);
+        StartCoroutine("TickImageCompletion");
     }
 
     public void Punch4()
@@ -287,7 +287,7 @@ public class TutorialManagerNew : MonoBehaviour
         TutorialOnForSwipePunch5 = true;
         TouchZoneRightParent.transform.GetChild(3).gameObject.SetActive(false);
         TouchZoneRightParent.transform.GetChild(4).gameObject.SetActive(true);
-        StartCoroutine("TickImageCompletion", 0);
+        StartCoroutine("TickImageCompletion");
     }
 
     public void Punch5()
@@ -314,7 +314,7 @@ public class TutorialManagerNew : MonoBehaviour
     {
         // The regular touch zone is restored, and the opponent is switched back to CPU two seconds
         // later, so the rest of the fight plays out normally.
-        StartCoroutine("TickImageCompletion", 0);
+        StartCoroutine("TickImageCompletion");
         TouchZoneRight.transform.GetChild(0).gameObject.SetActive(true);
         PlayAudio(AudioFinishHim);
         message.enabled = true;

@@ -364,7 +364,7 @@ public class WarmUpPlayersMenuListener : MonoBehaviour
                 DisableObjects2.transform.GetChild(i).gameObject.SetActive(false);
             }
         }
-        if (AdConstants.shouldBannerShowInMatch == 1)
+        if (AdConstants.shouldBannerShowInMatch == 1 && GameObject.FindGameObjectWithTag("UI") != null)
         {
             GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().HideBannerAd();
         }

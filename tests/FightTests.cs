@@ -55,6 +55,19 @@ public class FightTests : HostTest
         if (level == 4) Assert.Null(Find("Cylinder"));
     }
 
+    [Fact]
+    public void TheFightStartsInASceneWithoutAds()
+    {
+        AdConstants.shouldBannerShowInMatch = 1;
+        Object.Destroy(Find("UI"));
+        GameConstants.MapLevelNo = 3;
+        PlayerPrefs.SetInt("CurrentPlayer", 27);
+        WarmUp();
+        Engine.Frame();
+        Assert.NotNull(Find("Battle"));
+        Assert.Null(Find("WarmUpPlayersMenu"));
+    }
+
     void Fight(int level)
     {
         UFE.gameMode = GameMode.MapMode;

@@ -16,6 +16,7 @@ public abstract class HostTest
         Engine.Clear();
         PlayerPrefs.DeleteAll();
         Billing.paid = false;
+        AdConstants.shouldBannerShowInMatch = 0;
         GameConstants.mode = GameConstants.GameMode.QUICK_MATCH;
         GameConstants.MapLevelNo = GameConstants.RankMapLevelNo = GameConstants.LostMatchTutorial = 0;
         UFE.gameMode = GameMode.None;

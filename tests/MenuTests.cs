@@ -33,8 +33,10 @@ public class MenuTests : HostTest
         Assert.StartsWith("Time : 23 : 59 : 5", TextOf("remainingTime"));
         Assert.Equal(Color.grey, Get<Image>("dailyChallengeButton").color);
         Assert.False(Host.Click("dailyChallengeButton"));
-        Assert.Equal("", PlayerPrefs.GetString("PlayDate"));
+        Assert.True(StoredJustNow("PlayDate"));
     }
+
+    static bool StoredJustNow(string key) { return (DateTime.Now - DateTime.Parse(PlayerPrefs.GetString(key))).TotalMinutes < 1; }
 
     [Theory]
     [InlineData(-24 * 60 + 1, "Time : 0 : 0 : ")]
@@ -53,13 +55,14 @@ public class MenuTests : HostTest
         Host.Open("Menus/MainMenu");
         Click("dailyChallengeButton");
         Assert.True(Printed("Analytics.CustomEvent: DailyBonus"));
-        Assert.True((DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("PlayDate"))).TotalMinutes < 1);
+        Assert.True(StoredJustNow("PlayDate"));
         Assert.StartsWith("Time : 23 : 59 :", TextOf("remainingTime"));
         Assert.False(Get<Button>("dailyChallengeButton").enabled);
 
         PlayerPrefs.SetString("NextDate", DateTime.Now.AddDays(-3).ToString());
         Click("ClearRewardsButton");
-        Assert.Equal("", PlayerPrefs.GetString("PlayDate") + PlayerPrefs.GetString("NextDate"));
+        Assert.Equal("", PlayerPrefs.GetString("NextDate"));
+        Assert.True(StoredJustNow("PlayDate"));
         Assert.StartsWith("Time : 23 : 59 :", TextOf("remainingTime"));
     }
 
@@ -141,6 +144,8 @@ public class MenuTests : HostTest
         Click("EndMatchButton", "CloseButton");
         Assert.NotNull(Find("PauseMenu"));
         Assert.Null(Find("AlertDialog"));
+        Click("EndMatchButton", "ConfirmButton");
+        Assert.Single(Engine.Roots(), o => o.name == "QuickMatchEndMenuManager");
     }
 
     [Fact]
