@@ -46,7 +46,7 @@ public class DailyRewardsScript : MonoBehaviour {
 
     public void LateUpdate()
     {
-        newDate = System.DateTime.Now;
+        newDate = DateTime.Now;
 
         // Days counts whole days only. For example, 23 hours 59 minutes gives 0, so the reward
         // stays locked.
@@ -71,18 +71,16 @@ public class DailyRewardsScript : MonoBehaviour {
     public void playDailyChallengeButton()
     {
         Debug.Log("Challenge Accepted : " + challengeAccepted);
-        string Event = "DailyBonus";
         Dictionary<string, object> eventParms = new Dictionary<string, object>();
         eventParms.Add("DailyBonus_", " Given");
 
-        Analytics.CustomEvent(Event, eventParms);
+        Analytics.CustomEvent("DailyBonus", eventParms);
         challengeAccepted = true;
         if(challengeAccepted == true)
         {
             // newDate is the time from the last LateUpdate. Storing it restarts the one-day wait
             // from the claim.
-            string date = Convert.ToString(newDate);
-            PlayerPrefs.SetString("PlayDate", date);
+            PlayerPrefs.SetString("PlayDate", Convert.ToString(newDate));
         }
         dayCheck();
 

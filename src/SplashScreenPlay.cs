@@ -46,12 +46,11 @@ public class SplashScreenPlay : MonoBehaviour
     }
     public void bye()
     {
-        string Event = "Game Start";
         Dictionary<string, object> eventParms = new Dictionary<string, object>();
         eventParms.Add("Start", 1);
 
         // A "Game Start" event is sent each time a splash finishes.
-        Analytics.CustomEvent(Event, eventParms);
+        Analytics.CustomEvent("Game Start", eventParms);
         ads.SetActive(true);
         Destroy(gameObject);
     }

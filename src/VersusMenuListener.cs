@@ -243,7 +243,7 @@ public class VersusMenuListener : MonoBehaviour
             PlayerPrefs.Save();
         }
 
-        GameObject gameObject = Instantiate(Resources.Load("SubMenus/WarmUpPlayersMenu")) as GameObject;
+        Instantiate(Resources.Load("SubMenus/WarmUpPlayersMenu"));
         Destroy(transform.root.gameObject);
 
 

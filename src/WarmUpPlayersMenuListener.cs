@@ -86,8 +86,7 @@ public class WarmUpPlayersMenuListener : MonoBehaviour
         BackgroundMusicController.instance.GetComponent<AudioSource>().Stop();
         // The integer Range excludes its max, so this is 4 or 5, picking Patch/Stage4 or
         // Patch/Stage5.
-        var i = UnityEngine.Random.Range(4, 6);
-        StageNumber = i;
+        StageNumber = UnityEngine.Random.Range(4, 6);
 
         // Player 27 always gets stage 5 on map levels 1 to 3 (and skips the cutscene in Delay),
         // and stage 4 on level 4.
@@ -97,7 +96,6 @@ public class WarmUpPlayersMenuListener : MonoBehaviour
             {
 
                 StageNumber = 5;
-                i = 5;
             }
 
            
@@ -106,9 +104,8 @@ public class WarmUpPlayersMenuListener : MonoBehaviour
         if (GameConstants.MapLevelNo == 4 && (GameConstants.getCurrentPlayer() - 26 == 1))
         {               
             StageNumber = 4;
-            i = 4;
         }
-        playerStage = Instantiate(Resources.Load("Patch/Stage" + i)) as GameObject;
+        playerStage = Instantiate(Resources.Load("Patch/Stage" + StageNumber)) as GameObject;
         // Only stage 4 has the tagged BlackCylinder and DisableObjects parts. Every later use of
         // them is guarded by StageNumber == 4.
         if (StageNumber == 4)
