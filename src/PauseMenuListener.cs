@@ -14,7 +14,7 @@ public class PauseMenuListener : MonoBehaviour {
             // The ad state changes only when an object tagged "UI" exists. This keeps the pause
             // menu working in scenes that have no ad controller.
             AdConstants.currentState = AdConstants.States.OnPause;
-            GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().ChangeState();
+            UI.GetComponent<AdController>().ChangeState();
         }
 	}
 

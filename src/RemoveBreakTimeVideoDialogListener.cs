@@ -21,7 +21,7 @@ public class RemoveBreakTimeVideoDialogListener : MonoBehaviour
         if (UI != null)
         {
             AdConstants.currentState = AdConstants.States.OnHalfSummaryMenu;
-            GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().ChangeState();
+            UI.GetComponent<AdController>().ChangeState();
         }
         Time.timeScale = 0;
     }

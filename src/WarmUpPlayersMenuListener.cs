@@ -369,7 +369,7 @@ public class WarmUpPlayersMenuListener : MonoBehaviour
         if (uiGameObject != null)
         {
             AdConstants.currentState = AdConstants.States.OnPlaying;
-            GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().ChangeState();
+            uiGameObject.GetComponent<AdController>().ChangeState();
         }
 
         if (UFE.gameMode != GameMode.StoryMode)
