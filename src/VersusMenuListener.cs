@@ -90,7 +90,7 @@ public class VersusMenuListener : MonoBehaviour
         // Assigning the player 2's characters...
         if (UFE.gameMode == GameMode.KnockoutMode)
         {
-            UFEBridgeScript.instance.enemyIndex = UFEBridgeScript.instance.enemyIndex;
+            // Knockout mode keeps the enemy index it already has.
 
         }
         else if (UFE.gameMode == GameMode.MapMode)
@@ -143,7 +143,6 @@ public class VersusMenuListener : MonoBehaviour
         // myInfo keeps the same character reference, and addHealth reads its lifePoints to redraw
         // the bar.
         myInfo = UFE.config.player1Character;
-        UFE.config.player1Character = myInfo;
 
         // Health bars treat 5000 life points as full, and the power bar treats 100 stamina as
         // full.
