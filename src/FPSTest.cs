@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class FPSTest : MonoBehaviour
 {
     //accum is the total frames per second accumulated
-    private float accum = 0; //accumaulted frame
+    private float accum = 0; //accumulated frame
     //frames will be the total number of frames per second
     private int frames = 0;
     //fpsRate will be the FPS that this script generates
@@ -38,7 +38,7 @@ public class FPSTest : MonoBehaviour
         //Interval ended - update GUI text and start new interval
         if (timeleft <= 0)
         {
-            // display two fractonal digits (f2 format)
+            // display two fractional digits (f2 format)
             fpsRate = accum / frames;
             GetComponent<Text>().text = "FPS = " + fpsRate.ToString("f2");
 
